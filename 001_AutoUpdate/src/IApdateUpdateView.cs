@@ -1,0 +1,9 @@
+namespace AutoUpdate
+{
+    public interface IApdateUpdateView 
+    {
+        void DownloadNew();
+        void UninstallAndInstall();
+        AutoUpdateConfig Config{get;}
+    }
+}
