@@ -9,7 +9,8 @@ namespace CaldeNex
     {
         internal static bool IsPrevInstance()
         {
-            Process[] proc = Process.GetProcessesByName("DeskAppAutoUpdate");
+            // The running helper is itself among the processes of this name, and is not closed.
+            Process[] proc = Array.FindAll(Process.GetProcessesByName("DeskAppAutoUpdate"), p => p.Id != Process.GetCurrentProcess().Id);
             if (proc.Length > 0)
             {
                 proc[0].CloseMainWindow();
