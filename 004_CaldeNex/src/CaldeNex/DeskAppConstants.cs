@@ -113,11 +113,8 @@ namespace CaldeNex
         internal int Settings_height = 29;
         internal int Settings_l_width = 656;
         internal int Settings_l_height = 71;
-        /// <summary>
-        /// These Logout values pair height 79 with width 29, unlike the Settings fields above.
-        /// </summary>
-        internal int Logout_button_height = 79;
-        internal int Logout_button_width = 29;
+        internal int Logout_button_height = 29;
+        internal int Logout_button_width = 79;
         internal int Logout_button_l_height = 71;
         internal int Logout_button_l_width = 740;
         internal int showLabel_width = 44;

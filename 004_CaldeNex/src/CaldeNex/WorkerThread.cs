@@ -151,6 +151,7 @@ namespace CaldeNex
         public void startBackgroundWork()
         {
             DataReceived.DataRcvd = false;
+            DataReceived.DataRetrievalErr = false;
             DataReceived.count = 1;
             string response = getCurrentStatusOauthInfo();
 
