@@ -17,7 +17,7 @@ namespace CaldeNex
         {
             DeskAppConstants dac = DeskAppConstants.instance();
             this.components = new System.ComponentModel.Container();
-            this.apptop = new System.Windows.Forms.PictureBox();
+            this.apptop = new System.Windows.Forms.Panel();
             this.logo = new System.Windows.Forms.PictureBox();
             this.update_pictureBox = new System.Windows.Forms.PictureBox();
             this.Logout_button = new System.Windows.Forms.Button();
@@ -29,21 +29,29 @@ namespace CaldeNex
             this.comboBox = new System.Windows.Forms.ComboBox();
             this.refresh = new System.Windows.Forms.PictureBox();
             this.datagrid = new System.Windows.Forms.DataGridView();
-            this.appbottom = new System.Windows.Forms.PictureBox();
+            this.appbottom = new System.Windows.Forms.Panel();
             this.timeLabel = new System.Windows.Forms.Label();
             this.statusLabel = new System.Windows.Forms.Label();
             this.notifyIcon = new System.Windows.Forms.NotifyIcon(this.components);
+            this.apptop.SuspendLayout();
             this.innerPanel.SuspendLayout();
+            this.appbottom.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.datagrid)).BeginInit();
             this.SuspendLayout();
             // 
             // apptop
             // 
-            this.apptop.Image = Properties.Resources.app_top_margin;
+            this.apptop.BackgroundImage = Properties.Resources.app_top_margin;
+            this.apptop.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.apptop.Controls.Add(this.update_pictureBox);
+            this.apptop.Controls.Add(this.Logout_button);
+            this.apptop.Controls.Add(this.minimize);
+            this.apptop.Controls.Add(this.close);
+            this.apptop.Controls.Add(this.Feedback);
+            this.apptop.Controls.Add(this.logo);
             this.apptop.Location = new System.Drawing.Point(dac.apptop_l_width, dac.apptop_l_height);
             this.apptop.Name = "apptop";
             this.apptop.Size = new System.Drawing.Size(dac.apptop_width, dac.apptop_height);
-            this.apptop.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.apptop.MouseDown += new System.Windows.Forms.MouseEventHandler(this.apptop_MouseDown);
             this.apptop.MouseMove += new System.Windows.Forms.MouseEventHandler(this.apptop_MouseMove);
             this.apptop.MouseUp += new System.Windows.Forms.MouseEventHandler(this.apptop_MouseUp);
@@ -162,16 +170,18 @@ namespace CaldeNex
             // 
             // appbottom
             // 
-            this.appbottom.Image = Properties.Resources.app_bottom_margin;
+            this.appbottom.BackgroundImage = Properties.Resources.app_bottom_margin;
+            this.appbottom.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.appbottom.Controls.Add(this.timeLabel);
+            this.appbottom.Controls.Add(this.statusLabel);
             this.appbottom.Location = new System.Drawing.Point(dac.appbottom_l_width, dac.appbottom_l_height);
             this.appbottom.Name = "appbottom";
             this.appbottom.Size = new System.Drawing.Size(dac.appbottom_width, dac.appbottom_height);
-            this.appbottom.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             // 
             // timeLabel
             // 
             this.timeLabel.AutoSize = true;
-            this.timeLabel.Location = new System.Drawing.Point(dac.timeLabel_l_width, dac.timeLabel_l_height);
+            this.timeLabel.Location = new System.Drawing.Point(dac.timeLabel_l_width, dac.timeLabel_l_height - dac.appbottom_l_height);
             this.timeLabel.Name = "timeLabel";
             this.timeLabel.Size = new System.Drawing.Size(dac.timeLabel_width, dac.timeLabel_height);
             // 
@@ -179,7 +189,7 @@ namespace CaldeNex
             // 
             this.statusLabel.AutoSize = true;
             this.statusLabel.ForeColor = System.Drawing.Color.DarkOrange;
-            this.statusLabel.Location = new System.Drawing.Point(dac.statusLabel_l_width, dac.statusLabel_l_height);
+            this.statusLabel.Location = new System.Drawing.Point(dac.statusLabel_l_width, dac.statusLabel_l_height - dac.appbottom_l_height);
             this.statusLabel.Name = "statusLabel";
             this.statusLabel.Size = new System.Drawing.Size(dac.statusLabel_width, dac.statusLabel_height);
             // 
@@ -194,14 +204,6 @@ namespace CaldeNex
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.White;
             this.ClientSize = new System.Drawing.Size(dac.Native_Window_width, dac.Native_Window_height);
-            this.Controls.Add(this.update_pictureBox);
-            this.Controls.Add(this.Logout_button);
-            this.Controls.Add(this.minimize);
-            this.Controls.Add(this.close);
-            this.Controls.Add(this.Feedback);
-            this.Controls.Add(this.logo);
-            this.Controls.Add(this.timeLabel);
-            this.Controls.Add(this.statusLabel);
             this.Controls.Add(this.apptop);
             this.Controls.Add(this.innerPanel);
             this.Controls.Add(this.appbottom);
@@ -212,13 +214,17 @@ namespace CaldeNex
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Evsavo DeskApp";
             this.Load += new System.EventHandler(this.Native_Window_Load);
+            this.apptop.ResumeLayout(false);
+            this.apptop.PerformLayout();
             this.innerPanel.ResumeLayout(false);
+            this.appbottom.ResumeLayout(false);
+            this.appbottom.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.datagrid)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
 
-        private System.Windows.Forms.PictureBox apptop;
+        private System.Windows.Forms.Panel apptop;
         private System.Windows.Forms.PictureBox logo;
         internal System.Windows.Forms.PictureBox update_pictureBox;
         private System.Windows.Forms.Button Logout_button;
@@ -230,7 +236,7 @@ namespace CaldeNex
         internal System.Windows.Forms.ComboBox comboBox;
         private System.Windows.Forms.PictureBox refresh;
         internal System.Windows.Forms.DataGridView datagrid;
-        private System.Windows.Forms.PictureBox appbottom;
+        private System.Windows.Forms.Panel appbottom;
         internal System.Windows.Forms.Label timeLabel;
         internal System.Windows.Forms.Label statusLabel;
         private System.Windows.Forms.NotifyIcon notifyIcon;
