@@ -34,7 +34,7 @@ namespace Logger
         public static IAgentLogger CreateLogger()
         {
             AgentLog.Instance.LogEnabled = true;
-            return new AgentLog();
+            return AgentLog.Instance;
         }
     }
 }

@@ -131,6 +131,8 @@ namespace CaldeNex
         /// </summary>
         private void Load_Login()
         {
+            appVersion = Convert.ToString(GeneralUtil.getInstance().RkeyGeneral.GetValue("Version"));
+            version_label.Text = appVersion;
             versionUpdateThread.RunWorkerAsync();
             string storedDatacentre = Convert.ToString(Properties.Settings.Default[DATACENTRE_PROPERTY]);
             cmbDatacentre.Items.Clear();
@@ -453,6 +455,11 @@ namespace CaldeNex
                     hash.Add("proxyPassword", proxyPassword);
                     GeneralUtil.getInstance().setProxyDetails(hash);
                     GeneralUtil.getInstance().setProxyEnabled(true);
+                    ProxyKey.SetValue("useProxy", true);
+                    ProxyKey.SetValue("serverName", serverName);
+                    ProxyKey.SetValue("port", port);
+                    ProxyKey.SetValue("proxyUserName", proxyUserName);
+                    ProxyKey.SetValue("proxyPassword", Convert.ToBase64String(System.Text.Encoding.Unicode.GetBytes(proxyPassword)));
                     return true;
                 }
             }
