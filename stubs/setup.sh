@@ -7,7 +7,7 @@ here=$(cd "$(dirname "$0")" && pwd)
 
 # 1. Debian packages for the build and the runs.
 need=()
-for p in mono-devel libgdiplus xvfb xauth openssl ca-certificates-mono python3; do
+for p in mono-devel mono-csharp-shell libgdiplus xvfb xauth openssl ca-certificates-mono python3; do
   dpkg -s "$p" >/dev/null 2>&1 || need+=("$p")
 done
 if [ ${#need[@]} -gt 0 ]; then
