@@ -39,7 +39,8 @@ done
 certs="$here/certs"
 if [ ! -f "$certs/server.crt" ]; then
   mkdir -p "$certs"
-  openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=CaldeNex stand-in CA" \
+  # A new name for each authority: Mono's store files certificates by name.
+  openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=CaldeNex stand-in CA $(date +%s%N)" \
     -keyout "$certs/ca.key" -out "$certs/ca.crt" 2>/dev/null
   openssl req -newkey rsa:2048 -nodes -subj "/CN=www.evsavo.com" \
     -keyout "$certs/server.key" -out "$certs/server.csr" 2>/dev/null
