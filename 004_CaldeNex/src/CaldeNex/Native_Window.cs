@@ -80,8 +80,8 @@ namespace CaldeNex
             comboBox.Items.Add(ALL_MONITORS);
             comboBox.Items.AddRange(cluster.getAllGroupNames().ToArray());
             comboBox.Items.Add(INDIVIDUAL_MONITORS);
+            // Clear left no selection, so this raises SelectedIndexChanged, which fills the grid.
             comboBox.SelectedIndex = Math.Max(0, comboBox.Items.IndexOf(selected));
-            ShowMonitors();
             NotifyDownMonitors();
         }
 
