@@ -83,6 +83,8 @@ namespace CaldeNex.Tests
         /// </summary>
         public static List<string> ClosingMessageBoxes(Action action)
         {
+            // A quit that Application.Exit posted to this thread would end the next box at once.
+            Application.DoEvents();
             List<string> texts = new List<string>();
             Timer timer = new Timer();
             timer.Interval = 100;
