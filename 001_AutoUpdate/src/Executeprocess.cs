@@ -30,9 +30,14 @@ namespace AutoUpdate
                     UseShellExecute = false,
                     Arguments = UpdateConstants.MSIEXEC_INSTALL + " " + QuoteArgument(data) + " " + UpdateConstants.MSIEXEC_SILENT
                 };
-                var Updater = new Process { StartInfo = startInfo };
-                Updater.Start();
-                Updater.WaitForExit();
+                using (var Updater = new Process { StartInfo = startInfo })
+                {
+                    Updater.Start();
+                    Updater.WaitForExit();
+                    // 0, 1641 and 3010 are Windows Installer's success codes (the last two ask for a restart).
+                    if (Updater.ExitCode != 0 && Updater.ExitCode != 1641 && Updater.ExitCode != 3010)
+                        throw new Exception("msiexec exited with code " + Updater.ExitCode);
+                }
             }
             catch (Exception e)
             {
@@ -50,9 +55,11 @@ namespace AutoUpdate
                     UseShellExecute = false,
                     Arguments = UpdateConstants.MSIEXEC_UNINSTALL + " " + QuoteArgument(data) + " " + UpdateConstants.MSIEXEC_SILENT
                 };
-                var Updater = new Process { StartInfo = startInfo };
-                Updater.Start();
-                Updater.WaitForExit();
+                using (var Updater = new Process { StartInfo = startInfo })
+                {
+                    Updater.Start();
+                    Updater.WaitForExit();
+                }
             }
             catch (Exception e)
             {

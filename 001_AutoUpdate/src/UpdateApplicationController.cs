@@ -57,6 +57,7 @@ namespace AutoUpdate
 
         public void wc_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            ((WebClient)sender).Dispose();
             if (e.Error == null)
             {
                 if (DownloadSuccess != null)

@@ -115,7 +115,7 @@ namespace CaldeNex.Tests
         }
 
         [Fact]
-        public void AFailedDownloadRaisesDownloadFailedAndInstallsNothing()
+        public void AFailedDownloadOrInstallIsReportedAsAFailure()
         {
             DownloadClass helper = new DownloadClass("https://downloads.monitorapp.example/deskapp/missing.msi", "1.1.0", ProductCode);
             UpdateApplicationController controller = (UpdateApplicationController)StandIn.Field(helper, "controller");
@@ -125,6 +125,17 @@ namespace CaldeNex.Tests
             StandIn.WaitFor(() => error != null);
             Assert.Contains("404", error.Message);
             Assert.False(File.Exists(installerLog));
+
+            // Windows Installer can't open the package that never came.
+            controller = (UpdateApplicationController)StandIn.Field(new DownloadClass("", "1.1.0", ProductCode), "controller");
+            error = null;
+            bool success = false;
+            controller.UpdateFailed += (sender, e) => error = e.Error;
+            controller.UpdateSuccess += (sender, e) => success = true;
+            controller.UninstallAndInstall();
+            Assert.Equal(2, InstallerCalls(2).Length);
+            Assert.NotNull(error);
+            Assert.False(success);
         }
 
         [Fact]
