@@ -53,13 +53,18 @@ namespace Logger
         {
             get
             {
-                if (instance == null)
+                lock (instanceLock)
                 {
-                    SetDefaults();
+                    if (instance == null)
+                    {
+                        SetDefaults();
+                    }
                 }
                 return instance;
             }
         }
+
+        private static readonly object instanceLock = new object();
 
         public bool LogEnabled
         {
@@ -299,13 +304,11 @@ namespace Logger
         /*-----------------------------Warn---------------------------------------------*/
         public void Warn(String message)
         {
-            // Warnings are logged at ERROR_LEVEL with the ERROR tag, so they pass the filter and
-            // show up as errors.
-            Log((int)LogConstants.ERROR_LEVEL, LogConstants.ERROR, message, Thread.CurrentThread.ManagedThreadId);
+            Log((int)LogConstants.WARN_LEVEL, LogConstants.WARN, message, Thread.CurrentThread.ManagedThreadId);
         }
         public void WarnFormat(String message, params object[] args)
         {
-            Log((int)LogConstants.ERROR_LEVEL, LogConstants.ERROR, String.Format(message,args), Thread.CurrentThread.ManagedThreadId);
+            Log((int)LogConstants.WARN_LEVEL, LogConstants.WARN, String.Format(message,args), Thread.CurrentThread.ManagedThreadId);
         }
 
         /*-----------------------------Info---------------------------------------------*/

@@ -3,12 +3,13 @@ using System;
 namespace Logger
 {
     /// <summary>
-    /// Lazy wrapper around one IAgentLogger. The check is not locked, so concurrent first calls can
-    /// each build an instance.
+    /// Lazy wrapper around one IAgentLogger. The check is locked, so concurrent first calls build
+    /// one instance.
     /// </summary>
     public sealed class AgentLogger
     {
         private static AgentLogger agentLogger = default(AgentLogger);
+        private static readonly object instanceLock = new object();
 
         private AgentLogger()
         {
@@ -28,9 +29,12 @@ namespace Logger
                 {
                     // If construction throws, the exception is swallowed, null is returned, and
                     // the next call tries again.
-                    if (agentLogger == null)
+                    lock (instanceLock)
                     {
-                        agentLogger = new AgentLogger();
+                        if (agentLogger == null)
+                        {
+                            agentLogger = new AgentLogger();
+                        }
                     }
                 }
                 catch (Exception)

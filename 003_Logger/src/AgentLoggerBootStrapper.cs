@@ -18,8 +18,10 @@ namespace Logger
             int logLevel = 7;
             try
             {
-                RegistryKey key = (RegistryKey)Registry.LocalMachine.OpenSubKey(@"SOFTWARE\EVDEZACorp\Evsavo DeskApp\General");
-                return (int)key.GetValue("loglevel");
+                using (RegistryKey key = (RegistryKey)Registry.LocalMachine.OpenSubKey(@"SOFTWARE\EVDEZACorp\Evsavo DeskApp\General"))
+                {
+                    return (int)key.GetValue("loglevel");
+                }
             }
             catch (Exception)
             {

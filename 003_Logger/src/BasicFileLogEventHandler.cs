@@ -76,6 +76,10 @@ namespace Logger
             }
             catch (Exception ex)
             {
+                if (this.stream != null)
+                {
+                    this.stream.Close();
+                }
                 // Rethrowing through ex resets the stack trace to this point.
                 throw ex;
             }
@@ -109,9 +113,9 @@ namespace Logger
             }
             catch(Exception msgEx)
             {
-                // This runs on the background dispatch thread and blocks it until the dialog is
-                // dismissed.
-                MessageBox.Show(msgEx.Message);
+                // This runs on the background dispatch thread, so the failure goes to the console
+                // and logging goes on.
+                Console.WriteLine(msgEx.Message);
             }
         }
 
@@ -145,11 +149,15 @@ namespace Logger
             {
                 stream.Flush();
                 stream.Close();
+                stream = null;
             }
         }
 
         protected override void Dispose(bool disposing)
         {
+            // The base class first lets the dispatch thread write what is queued; OnShutdown then
+            // closes the stream.
+            base.Dispose(disposing);
             if (disposing)
             {
                 if (stream != null)
@@ -159,7 +167,6 @@ namespace Logger
                     stream = null;
                 }
             }
-            base.Dispose(disposing);
         }
 
 

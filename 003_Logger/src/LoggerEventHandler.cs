@@ -77,12 +77,12 @@ namespace Logger
                 {
                     log((LoggerMessage)q.Dequeue());
                 }
-                // The count is checked again while holding the lock, so a Log that pulsed just
-                // before the wait is not missed.
+                // The count and alive are checked again while holding the lock, so a Log or a
+                // Shutdown that pulsed just before the wait is not missed.
                 if (alive && q.Count == 0)
                 {
                     Monitor.Enter(q);
-                    if (q.Count == 0)
+                    if (alive && q.Count == 0)
                     {
                         Monitor.Wait(q);
                     }
@@ -134,11 +134,13 @@ namespace Logger
         {
             if (!this.dispose)
             {
-                // The queue is set to null without waiting for the thread. A drain still in
-                // progress can then fail on the null queue.
-                if ((disposing && this.dispatch != null))
+                // The queue is set to null only after the thread has drained it and called
+                // OnShutdown.
+                Thread thread = this.dispatch;
+                if ((disposing && thread != null))
                 {
                     this.Shutdown();
+                    thread.Join();
                     if (this.q != null)
                     {
                         this.q.Clear();

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Threading;
 using Logger;
 using Microsoft.Win32;
 using Xunit;
@@ -52,12 +54,12 @@ namespace CaldeNex.Tests
             {
                 string text = WriteAndRead("registry-test.log", 6, log =>
                 {
+                    log.Error("an error");
                     log.Warn("a warning");
-                    log.Info("an info line");
                     log.CriticalError("last line");
                 });
-                Assert.Contains("a warning", text);
-                Assert.DoesNotContain("an info line", text);
+                Assert.Contains("an error", text);
+                Assert.DoesNotContain("a warning", text);
             }
             finally
             {
@@ -80,6 +82,74 @@ namespace CaldeNex.Tests
             }, "roll-test_1.log");
             Assert.True(new FileInfo(Path.Combine(LogDir, "roll-test.log")).Length >= 10 * 1024 * 1024);
             Assert.DoesNotContain(megabyte, rolled);
+        }
+
+        static object HandlerField(LoggerEventHandler handler, string name)
+        {
+            return typeof(LoggerEventHandler).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(handler);
+        }
+
+        /// <summary>
+        /// Holds the dispatch thread inside log until Go is set.
+        /// </summary>
+        class GatedHandler : LoggerEventHandler
+        {
+            public readonly ManualResetEvent InLog = new ManualResetEvent(false);
+            public readonly ManualResetEvent Go = new ManualResetEvent(false);
+            public readonly ManualResetEvent ShutDown = new ManualResetEvent(false);
+            public Thread Dispatcher;
+
+            protected override void log(LoggerMessage message)
+            {
+                Dispatcher = Thread.CurrentThread;
+                InLog.Set();
+                Go.WaitOne();
+            }
+
+            protected override void OnShutdown()
+            {
+                ShutDown.Set();
+            }
+        }
+
+        [Fact]
+        public void AShutdownJustBeforeTheDispatcherWaitsStillEndsIt()
+        {
+            GatedHandler handler = new GatedHandler();
+            object queue = HandlerField(handler, "q");
+            handler.Log("test", 3, "INFO", "a line", 1);
+            Assert.True(handler.InLog.WaitOne(5000));
+            lock (queue)
+            {
+                // The drained dispatcher finds the queue empty and stops at the lock, short of its wait.
+                handler.Go.Set();
+                Thread.Sleep(200);
+                StandIn.WaitFor(() => (handler.Dispatcher.ThreadState & ThreadState.WaitSleepJoin) != 0);
+                handler.Shutdown();
+            }
+            Assert.True(handler.ShutDown.WaitOne(5000));
+        }
+
+        [Fact]
+        public void DisposeWritesEveryQueuedLineFirst()
+        {
+            BasicFileLogEventHandler handler = new BasicFileLogEventHandler("dispose-test.log");
+            for (int i = 0; i < 5000; i++)
+            {
+                handler.Log("test", 3, "INFO", "line " + i, 1);
+            }
+            handler.Dispose();
+            Assert.Contains("line 4999", Read("dispose-test.log"));
+        }
+
+        [Fact]
+        public void AFailedWriteDoesNotHoldTheDispatcher()
+        {
+            BasicFileLogEventHandler handler = new BasicFileLogEventHandler("deleted-test.log");
+            File.Delete(Path.Combine(LogDir, "deleted-test.log"));
+            handler.Log("test", 3, "INFO", "a line", 1);
+            handler.Shutdown();
+            StandIn.WaitFor(() => HandlerField(handler, "dispatch") == null);
         }
 
         [Fact]
