@@ -77,7 +77,7 @@ namespace CaldeNex
 
         private void controller_UpdateFailed(object sender, UpdateApplicationErrorEventArgs e)
         {
-            Logger.AgentLog.Instance.CriticalError("Update Failed. Please try again later\t"+e.ToString());
+            Logger.AgentLog.Instance.CriticalError("Update Failed. Please try again later\t"+e.Error.Message);
             Close();
         }
 
@@ -90,7 +90,7 @@ namespace CaldeNex
 
         private void controller_DownloadFailed(object sender, UpdateApplicationErrorEventArgs e)
         {
-            Logger.AgentLog.Instance.CriticalError("Download Failed "+e.ToString());
+            Logger.AgentLog.Instance.CriticalError("Download Failed "+e.Error.Message);
             this.updateLabel.Text = "Update Failed. Please try again later";
             Close();
         }

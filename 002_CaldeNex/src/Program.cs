@@ -35,12 +35,13 @@ namespace CaldeNex
                 }
                 else
                 {
-                    Logger.AgentLog.Instance.CriticalError("Invalid entries for args found" + args);
+                    Logger.AgentLog.Instance.CriticalError("Invalid entries for args found " + string.Join(" ", args));
                 }
 
 
             }
-
+            // The log's thread is a background one: this writes what is queued before the process ends.
+            Logger.AgentLog.Instance.DefaultLoggerEventHandler.Dispose();
         }
     }
 }
