@@ -75,7 +75,8 @@ namespace CaldeNex
         }
 
         /// <summary>
-        /// Replaces the destination file; failures are logged only, so the launch still goes ahead.
+        /// Replaces the destination file; a failure is logged and passed on, so the helper is not
+        /// started without its files.
         /// </summary>
         public static void CopyFiles(string sourcePath, string destPath)
         {
@@ -94,6 +95,7 @@ namespace CaldeNex
             catch (Exception e)
             {
                 AgentLog.Instance.CriticalError("Exception occured while copying the files " + e.Message);
+                throw;
             }
         }
 

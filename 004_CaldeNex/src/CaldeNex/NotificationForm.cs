@@ -30,8 +30,8 @@ namespace CaldeNex
             // so it sits above the taskbar. For example, a 1920x1040 area and a 288x84 form give
             // the location (1632, 956).
             Rectangle workingArea = Screen.PrimaryScreen.WorkingArea;
-            int left = workingArea.Width - Width;
-            int top = workingArea.Height - Height;
+            int left = workingArea.Right - Width;
+            int top = workingArea.Bottom - Height;
             Location = new Point(left, top);
         }
 

@@ -21,10 +21,9 @@ namespace DesktopNotifier
             {
                 if (APIResponse != null)
                 {
-                    // A null result here throws on ToLower; the catch logs it and the method
-                    // returns false.
+                    // A null result, a failed validation or no status, is not a success.
                     string str = ServerResponse(APIResponse);
-                    if (str.ToLower() == "success")
+                    if (str != null && str.ToLower() == "success")
                     {
                         flag = true;
                     }

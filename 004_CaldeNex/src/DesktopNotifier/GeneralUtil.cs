@@ -312,6 +312,11 @@ namespace DesktopNotifier
             }
             catch (Exception e)
             {
+                // An error status comes with a response that holds the connection.
+                if (e is WebException && ((WebException)e).Response != null)
+                {
+                    ((WebException)e).Response.Close();
+                }
                 MessageBox.Show(e.Message, "Evsavo DeskApp - Problem in reaching the server");
                 Logger.AgentLog.Instance.CriticalError(e.Message);
                 Logger.AgentLog.Instance.CriticalErrorFormat("Exception occurred in Connection {0} - {1}", new object[] { e.Message, e.InnerException == null ? "null" : e.InnerException.Message });
