@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Windows.Forms;
 using DesktopNotifier;
 using Microsoft.Win32;
@@ -42,6 +43,48 @@ namespace CaldeNex.Tests
             {
                 general.SetValue("Version", installed);
             }
+        }
+
+        /// <summary>
+        /// Runs the action with the framework refusing control changes from another thread.
+        /// </summary>
+        static void OnTheFormsThreadOnly(Action action)
+        {
+            System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                action();
+            }
+            finally
+            {
+                System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
+            }
+        }
+
+        [Fact]
+        public void TheUpdateWorkerShowsItsAnswerAndStartsTheDailyTimerOnTheFormsThread()
+        {
+            StandIn.ForgetAccessToken();
+            GeneralUtil.getInstance().SetOauthRefreshToken("");
+            OnTheFormsThreadOnly(() =>
+            {
+                using (Login_Form form = new Login_Form())
+                {
+                    form.Show();
+                    BackgroundWorker worker = (BackgroundWorker)StandIn.Field(form, "versionUpdateThread");
+                    Timer timer = (Timer)StandIn.Field(form, "updateCheck");
+                    StandIn.WaitFor(() => !worker.IsBusy && timer.Enabled);
+                    timer.Stop();
+                    timer.Interval = 100;
+                    int ticks = 0;
+                    timer.Tick += delegate { ticks++; };
+                    form.updateLabel.Text = "";
+
+                    worker.RunWorkerAsync();
+                    StandIn.WaitFor(() => form.updateLabel.Text == "Update available" && ticks > 0);
+                    timer.Interval = 86400000;
+                }
+            });
         }
 
         [Fact]

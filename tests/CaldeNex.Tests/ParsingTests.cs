@@ -61,5 +61,18 @@ namespace CaldeNex.Tests
             Assert.Equal(new[] { "DNS" }, Names(cluster.getIndividualMonitors()));
             Assert.Equal(new[] { "Home", "Shop", "DNS", "Blog" }, Names(cluster.getAllMonitorsList()));
         }
+
+        [Fact]
+        public void AMonitorsMapIsBuiltOnceAndSearchedByValue()
+        {
+            Group group = NewGroup("Web", 1, "No id", "Shop");
+            group.MonitorsList[1].Monitorid = "102";
+            foreach (Monitor monitor in group.MonitorsList)
+            {
+                monitor.getMonitorsMap();
+                monitor.getMonitorsMap();
+            }
+            Assert.Equal(new[] { "Shop" }, Names(group.getMonitorByKey("monitorid", new string("102".ToCharArray()))));
+        }
     }
 }

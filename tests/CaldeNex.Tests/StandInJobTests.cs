@@ -47,6 +47,14 @@ namespace CaldeNex.Tests
             GeneralUtil.getInstance().SetOauthRefreshToken("unknown");
             Assert.False(OAuthService.RefreshAuthentication());
             Assert.Equal("", OAuthService.AccessToken);
+
+            // No token has ever been set.
+            typeof(OAuthService).GetProperty("AccessToken").SetValue(null, null);
+            using (OAuthService service = new OAuthService())
+            {
+                Assert.False(service.IsAuthenticated());
+            }
+            StandIn.ForgetAccessToken();
         }
 
         [Fact]
@@ -79,6 +87,21 @@ namespace CaldeNex.Tests
             util.email = "unknown-key";
             Assert.Equal(new[] { "Your Device Key is invalid" }, StandIn.ClosingMessageBoxes(() => new WorkerThread().start_API_BackgroundWork()));
             Assert.Null(util.getAPIdetails());
+
+            // The service can't be reached: no answer came.
+            object serverUrl = util.RkeyGeneral.GetValue("ServerUrl");
+            util.RkeyGeneral.SetValue("ServerUrl", "https://localhost:1/");
+            try
+            {
+                util.email = "demo-api-key";
+                new WorkerThread().start_API_BackgroundWork();
+                Assert.False(DataReceived.DataRcvd);
+                Assert.Null(util.getAPIdetails());
+            }
+            finally
+            {
+                util.RkeyGeneral.SetValue("ServerUrl", serverUrl);
+            }
         }
 
         [Fact]

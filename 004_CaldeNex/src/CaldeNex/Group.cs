@@ -38,8 +38,7 @@ namespace CaldeNex
         }
 
         /// <summary>
-        /// Compares with == on object, so boxed values and strings held as object match only by
-        /// reference.
+        /// Compares with Equals, so boxed values and strings held as object match by value.
         /// </summary>
         public List<Monitor> getMonitorByKey(string key, object value)
         {
@@ -48,7 +47,7 @@ namespace CaldeNex
             {
                 // A monitor whose map lacks the key gives an indexer lookup failure rather than a
                 // skipped entry.
-                if (item.MonitorMap[key] == value)
+                if (Equals(item.MonitorMap[key], value))
                 {
                     list.Add(item);
                 }

@@ -79,6 +79,9 @@ namespace CaldeNex
             this.AcceptButton = this.connect_button;
             InitializeComponent();
             CenterToParent();
+            // The workers hand their results to this thread through BeginInvoke and Invoke, which
+            // need the handle, and the update check can answer before the form is shown.
+            CreateHandle();
             versionUpdateThread.DoWork += new DoWorkEventHandler(versionUpdateThread_DoWork);
             versionUpdateThread.WorkerReportsProgress = true;
             versionUpdateThread.WorkerSupportsCancellation = true;
@@ -166,8 +169,9 @@ namespace CaldeNex
         public bool CheckForUpdate()
         {
             // The interval is 86400000 ms, which is 24 hours. updateCheck_Tick stops the timer and
-            // calls back in here, so the checks repeat once a day.
-            updateCheck.Start();
+            // calls back in here, so the checks repeat once a day. The timer is started on the
+            // form's thread, whose messages make it tick, also when versionUpdateThread checks.
+            BeginInvoke(new MethodInvoker(updateCheck.Start));
             try
             {
                 AgentLog.Instance.Debug("Checking for Update");
@@ -217,33 +221,37 @@ namespace CaldeNex
                         GeneralUtil.getInstance().versionFrmUtil = vname;
                         GeneralUtil.getInstance().uriFrmUtil = "https://downloads.monitorapp.example/deskapp/CaldeNex.msi";
 
-                        // "1001" means a newer version exists. The registry flag "1" makes a click
-                        // on updateLabel run the updater instead of opening feedback.
-                        if (erCode == "1001")
+                        // The controls belong to the form's thread, so the answer is shown there.
+                        BeginInvoke(new MethodInvoker(delegate
                         {
-                            AgentLog.Instance.Info("Update Available. Latest Version : " + vname);
-                            updateLabel.Visible = true;
-                            updateLabel.Text = "Update available";
-                            Nw.update_pictureBox.Show();
-                            Nw.update_pictureBox.Image = Properties.Resources.alert_icon;
-                            AppIcon.UpdateAvail = true;
-                            GeneralUtil.getInstance().RkeyGeneral.SetValue("UpdateCheck", "1");
-                        }
-                        else if (erCode == "1000")
-                        {
-                            AgentLog.Instance.Info("Version Mismatch.The user's application version is higher than the latest version available");
-                            updateLabel.Visible = true;
-                            updateLabel.Text = "Version Mismatch. Contact support@monitorapp.example";
-                            Nw.update_pictureBox.Image = Properties.Resources.alert_icon;
-                            GeneralUtil.getInstance().RkeyGeneral.SetValue("UpdateCheck", "0");
-                        }
-                        else
-                        {
-                            AgentLog.Instance.Info("No update available");
-                            updateLabel.Visible = false;
-                            GeneralUtil.getInstance().RkeyGeneral.SetValue("UpdateCheck", "0");  /* to check update between login form and stickyNote*/ 
-                            Nw.update_pictureBox.Image = Properties.Resources.alert_icon_normal;
-                        }
+                            // "1001" means a newer version exists. The registry flag "1" makes a click
+                            // on updateLabel run the updater instead of opening feedback.
+                            if (erCode == "1001")
+                            {
+                                AgentLog.Instance.Info("Update Available. Latest Version : " + vname);
+                                updateLabel.Visible = true;
+                                updateLabel.Text = "Update available";
+                                Nw.update_pictureBox.Show();
+                                Nw.update_pictureBox.Image = Properties.Resources.alert_icon;
+                                AppIcon.UpdateAvail = true;
+                                GeneralUtil.getInstance().RkeyGeneral.SetValue("UpdateCheck", "1");
+                            }
+                            else if (erCode == "1000")
+                            {
+                                AgentLog.Instance.Info("Version Mismatch.The user's application version is higher than the latest version available");
+                                updateLabel.Visible = true;
+                                updateLabel.Text = "Version Mismatch. Contact support@monitorapp.example";
+                                Nw.update_pictureBox.Image = Properties.Resources.alert_icon;
+                                GeneralUtil.getInstance().RkeyGeneral.SetValue("UpdateCheck", "0");
+                            }
+                            else
+                            {
+                                AgentLog.Instance.Info("No update available");
+                                updateLabel.Visible = false;
+                                GeneralUtil.getInstance().RkeyGeneral.SetValue("UpdateCheck", "0");  /* to check update between login form and stickyNote*/ 
+                                Nw.update_pictureBox.Image = Properties.Resources.alert_icon_normal;
+                            }
+                        }));
                     }
                 }
                 return true;
@@ -370,7 +378,8 @@ namespace CaldeNex
         /// <summary>
         /// Runs on the connection worker. It spins until status is set, which the caller does just
         /// before the call, so the loop falls straight through. Returns true only when the network
-        /// check passed and the token refresh succeeded.
+        /// check passed and the token refresh succeeded. The controls are changed on the form's
+        /// thread, through Invoke.
         /// </summary>
         private bool ProcessApi()
         {
@@ -391,26 +400,35 @@ namespace CaldeNex
                     }
                     else
                     {
-                        this.panel1.Hide();
-                        MessageBox.Show("Connection failed. Kindly re-authenticate", "Evsavo DeskApp");
-                        EnableForm();
+                        Invoke(new MethodInvoker(delegate
+                        {
+                            this.panel1.Hide();
+                            MessageBox.Show("Connection failed. Kindly re-authenticate", "Evsavo DeskApp");
+                            EnableForm();
+                        }));
                         return false;
                     }
                 }
                 catch (Exception exp)
                 {
 
-                    this.panel1.Hide();
-                    MessageBox.Show(exp.Message, "Evsavo DeskApp - Problem in login");
-                    EnableForm();
+                    Invoke(new MethodInvoker(delegate
+                    {
+                        this.panel1.Hide();
+                        MessageBox.Show(exp.Message, "Evsavo DeskApp - Problem in login");
+                        EnableForm();
+                    }));
                     return false;
                 }
 
             }
             else
             {
-                this.panel1.Hide();
-                EnableForm();
+                Invoke(new MethodInvoker(delegate
+                {
+                    this.panel1.Hide();
+                    EnableForm();
+                }));
                 return false;
             }
 
@@ -433,10 +451,8 @@ namespace CaldeNex
                     return false;
                 }
 
-                // This matches any character other than a lowercase letter or a digit. Lowercase
-                // letters still pass this check; the key filter on the box is what keeps input
-                // numeric.
-                System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"[^a-z0-9]");
+                // This matches any character other than a digit, so pasted letters are refused too.
+                System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"[^0-9]");
                 bool regstatus = reg.IsMatch(port_textBox.Text);
 
                 if (port_textBox.Text.Trim() == "" || port_textBox.Text == null || regstatus)
@@ -690,7 +706,7 @@ namespace CaldeNex
             netVal = GeneralUtil.getInstance().CheckInternetConnection();
             if (!netVal)
             {
-                DisableForm();
+                Invoke(new MethodInvoker(DisableForm));
             }
             status = true;
             if (ProcessApi())
@@ -737,15 +753,18 @@ namespace CaldeNex
         /// </summary>
         private void panel1_Paint(object sender, PaintEventArgs e)
         {
+            using (Pen border = new Pen(Color.FromArgb(62, 62, 62)))
+            using (Pen frame = new Pen(Color.FromArgb(102, 205, 0)))
+            using (SolidBrush fill = new SolidBrush(Color.FromArgb(102, 205, 0)))
             for (int i = 0; i < 100; i = i + 2)
             {
 
-                e.Graphics.DrawRectangle(new Pen(Color.FromArgb(62, 62, 62)), (e.ClipRectangle.Left + 0), (e.ClipRectangle.Top + 0), e.ClipRectangle.Width - 1, e.ClipRectangle.Height - 1);
-                e.Graphics.DrawRectangle(new Pen(Color.FromArgb(102, 205, 0)), (e.ClipRectangle.Left + 4), (e.ClipRectangle.Top + 4), e.ClipRectangle.Width - 9, e.ClipRectangle.Height - 9);
+                e.Graphics.DrawRectangle(border, (e.ClipRectangle.Left + 0), (e.ClipRectangle.Top + 0), e.ClipRectangle.Width - 1, e.ClipRectangle.Height - 1);
+                e.Graphics.DrawRectangle(frame, (e.ClipRectangle.Left + 4), (e.ClipRectangle.Top + 4), e.ClipRectangle.Width - 9, e.ClipRectangle.Height - 9);
 
 
                 Rectangle rect = new Rectangle((e.ClipRectangle.Left + 4), (e.ClipRectangle.Top + 4), Convert.ToInt32(((((e.ClipRectangle.Width - 9) * (i)) / 100))), e.ClipRectangle.Height - 9);
-                e.Graphics.FillRectangle((new SolidBrush(Color.FromArgb(102, 205, 0))), rect);
+                e.Graphics.FillRectangle(fill, rect);
                 Thread.Sleep(100);
                 Application.DoEvents();
             }

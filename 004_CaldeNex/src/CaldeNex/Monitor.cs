@@ -30,9 +30,9 @@ namespace CaldeNex
         public System.Collections.Hashtable getMonitorsMap()
         {
             
-            // A missing key reads as null on a Hashtable, so this check is what stops the Add
-            // calls below from running twice.
-            if (MonitorMap["monitorid"] == null)
+            // The key, not its value, tells whether the map is built: a monitor without an id
+            // stores null under it.
+            if (!MonitorMap.ContainsKey("monitorid"))
             {
                 MonitorMap.Add("monitorid", Monitorid);
                 MonitorMap.Add("name", Name);

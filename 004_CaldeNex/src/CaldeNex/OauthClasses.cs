@@ -131,7 +131,7 @@ namespace CaldeNex
             {
                 updateAccessCode();
             }
-            return AccessToken != "";
+            return !String.IsNullOrEmpty(AccessToken);
         }
 
         /// <summary>

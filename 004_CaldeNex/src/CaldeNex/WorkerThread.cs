@@ -41,7 +41,8 @@ namespace CaldeNex
         {
             DataReceived.DataRcvd = false;
             string apiService = getAPI();
-            if (apiService != null)
+            // getAPI answers "failure" when the request itself failed.
+            if (apiService != null && apiService != "failure")
             {
                 object obj = JSON_Parsing.JSON_Object_Parsing(apiService);
                 if (obj != null)
@@ -80,7 +81,7 @@ namespace CaldeNex
                 // This setting is process-wide and applies to every later connection, not just
                 // this request.
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                string postData = "execute=userAuthentication&apikey=" + email;
+                string postData = "execute=userAuthentication&apikey=" + Uri.EscapeDataString(email);
 
 
                 byte[] data = Encoding.UTF8.GetBytes(postData);
