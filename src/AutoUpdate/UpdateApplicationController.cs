@@ -13,20 +13,20 @@ namespace AutoUpdate
         public event EventHandler<UpdateApplicationEventArgs> UpdateSuccess;
         public event EventHandler<UpdateApplicationErrorEventArgs> UpdateFailed;
 
-        private readonly IApdateUpdateView view;
+        private readonly IUpdateApplicationView view;
         private string installFolder = string.Empty;
-        public UpdateApplicationController(IApdateUpdateView view)
+        public UpdateApplicationController(IUpdateApplicationView view)
         {
             this.view = view;
         }
-        public static UpdateApplicationController CreateController(IApdateUpdateView view)
+        public static UpdateApplicationController CreateController(IUpdateApplicationView view)
         {
             if (view != null)
                 return new UpdateApplicationController(view);
             else
                 return null;
         }
-        public void DownloadNewVerion()
+        public void DownloadNewVersion()
         {
             try
             {

@@ -18,19 +18,19 @@ namespace CaldeNex
 {
     public partial class Login_Form : Form
     {
+        private string apiKey;
+        private string appVersion;
+        private bool netVal;
         /// <summary>
         /// Set by the connection worker before it calls ProcessApi; ProcessApi spins until this is
         /// true.
         /// </summary>
-        private string apiKey;
-        private string appVersion;
-        private bool netVal;
-        private bool status;
+        private bool networkChecked;
         /// <summary>
         /// Set only by the connection worker's completion handler; connect_button_Click pumps
         /// messages until it turns true, then clears it for the next attempt.
         /// </summary>
-        private bool status1 = false;
+        private bool connectionCheckDone = false;
         private bool successfulLogin = false;
         /// <summary>
         /// The proxy settings are read from and written to this key under the values "useProxy",
@@ -321,14 +321,14 @@ namespace CaldeNex
             {
                 connectionCheckThread.RunWorkerAsync();
                 this.panel1.Visible = true;
-                // Pumps UI messages until the worker's completion handler sets status1. This keeps
-                // the window and the progress panel responsive while the form waits for the
-                // result.
-                while (!status1)
+                // Pumps UI messages until the worker's completion handler sets connectionCheckDone.
+                // This keeps the window and the progress panel responsive while the form waits for
+                // the result.
+                while (!connectionCheckDone)
                 {
                     Application.DoEvents();
                 }
-                status1 = false;
+                connectionCheckDone = false;
 
                 // successfulLogin is written by the worker before it completes, so the value read
                 // here is final for this attempt.
@@ -376,14 +376,14 @@ namespace CaldeNex
             this.cmbDatacentre.Enabled = true; 
         }
         /// <summary>
-        /// Runs on the connection worker. It spins until status is set, which the caller does just
-        /// before the call, so the loop falls straight through. Returns true only when the network
-        /// check passed and the token refresh succeeded. The controls are changed on the form's
-        /// thread, through Invoke.
+        /// Runs on the connection worker. It spins until networkChecked is set, which the caller does
+        /// just before the call, so the loop falls straight through. Returns true only when the
+        /// network check passed and the token refresh succeeded. The controls are changed on the
+        /// form's thread, through Invoke.
         /// </summary>
         private bool ProcessApi()
         {
-            while (!status)
+            while (!networkChecked)
             {
             }
             if (netVal)
@@ -698,8 +698,8 @@ namespace CaldeNex
         }
 
         /// <summary>
-        /// Runs on the worker thread. status must be set before ProcessApi, because ProcessApi
-        /// waits on it.
+        /// Runs on the worker thread. networkChecked must be set before ProcessApi, because
+        /// ProcessApi waits on it.
         /// </summary>
         public void connectionCheckThread_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -708,7 +708,7 @@ namespace CaldeNex
             {
                 Invoke(new MethodInvoker(DisableForm));
             }
-            status = true;
+            networkChecked = true;
             if (ProcessApi())
             {
                 successfulLogin = true;
@@ -724,7 +724,7 @@ namespace CaldeNex
 
         public void connectionCheckThread_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            status1 = true;
+            connectionCheckDone = true;
         }
         public void versionUpdateThread_DoWork(object sender, DoWorkEventArgs e)
         {

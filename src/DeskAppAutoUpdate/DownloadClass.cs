@@ -10,7 +10,7 @@ using AutoUpdate;
 
 namespace CaldeNex
 {
-    public partial class DownloadClass : Form, IApdateUpdateView
+    public partial class DownloadClass : Form, IUpdateApplicationView
     {
 
         private bool drag = false;
@@ -140,7 +140,7 @@ namespace CaldeNex
                 this.updateLabel.Text = "Starting Update";
                 this.label1.Text = "Please wait until update is complete";
                 this.updateNow_button.Enabled=false;
-                this.controller.DownloadNewVerion();
+                this.controller.DownloadNewVersion();
             }
             catch (Exception e)
             {

@@ -330,12 +330,12 @@ namespace DesktopNotifier
         /// </summary>
         internal string Response_status(object status)
         {
-            object Resposne = JSON_Parsing.JSON_Object_Parsing(status.ToString());
+            object response = JSON_Parsing.JSON_Object_Parsing(status.ToString());
             object H = null;
             string message = null;
             try
             {
-                var hash = Resposne as Hashtable;
+                var hash = response as Hashtable;
                 if (hash != null)
                 {
                     foreach (System.Collections.DictionaryEntry entry in hash)

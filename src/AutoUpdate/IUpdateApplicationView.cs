@@ -1,6 +1,6 @@
 namespace AutoUpdate
 {
-    public interface IApdateUpdateView 
+    public interface IUpdateApplicationView 
     {
         void DownloadNew();
         void UninstallAndInstall();
