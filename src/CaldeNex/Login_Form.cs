@@ -209,8 +209,7 @@ namespace CaldeNex
 
                     string strRes = sr.ReadToEnd();
 
-                    var jsonHash = JSON_Parsing.JSON_Object_Parsing(strRes);
-                    Hashtable jsonObj = jsonHash as Hashtable;
+                    Hashtable jsonObj = JSON_Parsing.JSON_Object_Parsing(strRes) as Hashtable;
 
                     // A response without "eC" changes nothing. When "eC" is present, "vN" must be
                     // present too, or the exception path returns false.
@@ -519,13 +518,13 @@ namespace CaldeNex
             {
                 // The value is converted to a string right away, so a missing "serverName" value
                 // throws here.
-                object objServer = ProxyKey.GetValue("serverName").ToString();
-                if ((string)objServer != "")
+                string objServer = ProxyKey.GetValue("serverName").ToString();
+                if (objServer != "")
                 {
                     object objPort = ProxyKey.GetValue("port");
                     object objUserName = ProxyKey.GetValue("proxyUserName");
                     object objPassword = ProxyKey.GetValue("proxyPassword");
-                    server_name_textBox.Text = (string)objServer;
+                    server_name_textBox.Text = objServer;
                     port_textBox.Text = objPort.ToString();
                     proxy_username_textBox.Text = objUserName.ToString();
                     // Stored passwords are decoded before they are shown. Text typed into the box
@@ -594,10 +593,9 @@ namespace CaldeNex
             {
                 if (proxy_head_panel.Height == proxy_panel.Height)
                 {
-                    Int32 height1 = fixedHeight;
                     // The loop can step past fixedHeight by up to 2 px, so the height is reset to
                     // the exact value afterwards.
-                    while (proxy_panel.Height <= height1)
+                    while (proxy_panel.Height <= fixedHeight)
                     {
                         Application.DoEvents();
                         proxy_panel.Height += speed;
@@ -759,11 +757,11 @@ namespace CaldeNex
             for (int i = 0; i < 100; i = i + 2)
             {
 
-                e.Graphics.DrawRectangle(border, (e.ClipRectangle.Left + 0), (e.ClipRectangle.Top + 0), e.ClipRectangle.Width - 1, e.ClipRectangle.Height - 1);
+                e.Graphics.DrawRectangle(border, e.ClipRectangle.Left, e.ClipRectangle.Top, e.ClipRectangle.Width - 1, e.ClipRectangle.Height - 1);
                 e.Graphics.DrawRectangle(frame, (e.ClipRectangle.Left + 4), (e.ClipRectangle.Top + 4), e.ClipRectangle.Width - 9, e.ClipRectangle.Height - 9);
 
 
-                Rectangle rect = new Rectangle((e.ClipRectangle.Left + 4), (e.ClipRectangle.Top + 4), Convert.ToInt32(((((e.ClipRectangle.Width - 9) * (i)) / 100))), e.ClipRectangle.Height - 9);
+                Rectangle rect = new Rectangle(e.ClipRectangle.Left + 4, e.ClipRectangle.Top + 4, (e.ClipRectangle.Width - 9) * i / 100, e.ClipRectangle.Height - 9);
                 e.Graphics.FillRectangle(fill, rect);
                 Thread.Sleep(100);
                 Application.DoEvents();

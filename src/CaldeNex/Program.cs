@@ -57,7 +57,7 @@ namespace CaldeNex
 					{
 						Logger.AgentLog.Instance.CriticalError(exception.Message);
 						Logger.AgentLog.Instance.CriticalErrorFormat("Exception occurred in BeginingPoint {0} - {1}", exception.Message, exception.InnerException != null ? exception.InnerException.Message : "null");
-						MessageBox.Show(exception.Message.ToString(), "Evsavo DeskApp");
+						MessageBox.Show(exception.Message, "Evsavo DeskApp");
 					}
 				}
 				else

@@ -131,8 +131,7 @@ namespace CaldeNex
                 using (Stream resstr = response.GetResponseStream())
                 using (StreamReader readResponse = new StreamReader(resstr))
                 {
-                    string apiResponseText = readResponse.ReadToEnd();
-                    return apiResponseText;
+                    return readResponse.ReadToEnd();
                 }
 
             }
@@ -212,8 +211,7 @@ namespace CaldeNex
 
                 string dcUrl = GeneralUtil.getInstance().GetDCUrl(Convert.ToString(Properties.Settings.Default["dc"]));
 
-                string url = dcUrl;
-                url = url + "/api/current_status?apm_required=true&group_required=true&locations_required=false&suspended_required=true";
+                string url = dcUrl + "/api/current_status?apm_required=true&group_required=true&locations_required=false&suspended_required=true";
 
                 HttpWebRequest httpWReq = (HttpWebRequest)WebRequest.Create(url);
                 httpWReq.Method = "GET";
@@ -247,9 +245,7 @@ namespace CaldeNex
                 using (Stream resstr = response.GetResponseStream())
                 using (StreamReader readResponse = new StreamReader(resstr))
                 {
-                    string apiResponseText = readResponse.ReadToEnd();
-
-                    return apiResponseText;
+                    return readResponse.ReadToEnd();
                 }
 
             }
@@ -307,8 +303,7 @@ namespace CaldeNex
                 using (Stream resstr = response.GetResponseStream())
                 using (StreamReader readResponse = new StreamReader(resstr))
                 {
-                    string apiResponseText = readResponse.ReadToEnd();
-                    return apiResponseText;
+                    return readResponse.ReadToEnd();
                 }
 
             }

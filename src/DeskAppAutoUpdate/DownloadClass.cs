@@ -145,7 +145,7 @@ namespace CaldeNex
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
-                Logger.AgentLog.Instance.CriticalError("Exception while download"+e.StackTrace.ToString());
+                Logger.AgentLog.Instance.CriticalError("Exception while download"+e.StackTrace);
             }
         }
         private void updateNow_button_Click(object sender, EventArgs e)

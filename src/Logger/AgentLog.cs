@@ -30,9 +30,7 @@ namespace Logger
                 }
                 else
                 {
-                    filepath = String.Format("{0}\\{1}", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"DeskApp.log");
-                    // This assignment overrides the full path built above, so only the bare file
-                    // name reaches the handler, which adds the directory itself.
+                    // Only the bare file name reaches the handler, which adds the directory itself.
                     filepath = "DeskApp.log";
                 }
                 // Six levels gives indexes 0 (CRITICAL) through 5 (FINE), and MaxLogLevel starts
@@ -86,9 +84,8 @@ namespace Logger
             }
             else
             {
-                filepath = String.Format("{0}\\{1}", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"DeskApp.log");
-                // As in singleton(), the bare name replaces the combined path, and the handler
-                // prepends the log directory.
+                // As in singleton(), the bare name goes to the handler, which prepends the log
+                // directory.
                 filepath = "DeskApp.log";
             }
             instance = new AgentLog(6,filepath);
@@ -284,61 +281,61 @@ namespace Logger
         /*-----------------------------Critical Error---------------------------------------------*/
         public void CriticalError(String message)
         {
-            Log((int)LogConstants.CRITICAL_ERROR_LEVEL, LogConstants.CRITICAL_ERROR, message,Thread.CurrentThread.ManagedThreadId);
+            Log(LogConstants.CRITICAL_ERROR_LEVEL, LogConstants.CRITICAL_ERROR, message,Thread.CurrentThread.ManagedThreadId);
         }
         public void CriticalErrorFormat(String message, params object[] args)
         {
-            Log((int)LogConstants.CRITICAL_ERROR_LEVEL, LogConstants.CRITICAL_ERROR, String.Format(message,args),Thread.CurrentThread.ManagedThreadId);
+            Log(LogConstants.CRITICAL_ERROR_LEVEL, LogConstants.CRITICAL_ERROR, String.Format(message,args),Thread.CurrentThread.ManagedThreadId);
         }
 
         /*-----------------------------Error---------------------------------------------*/
         public void Error(String message)
         {
-            Log((int)LogConstants.ERROR_LEVEL, LogConstants.ERROR, message, Thread.CurrentThread.ManagedThreadId);
+            Log(LogConstants.ERROR_LEVEL, LogConstants.ERROR, message, Thread.CurrentThread.ManagedThreadId);
         }
         public void ErrorFormat(String message, params object[] args)
         {
-            Log((int)LogConstants.ERROR_LEVEL, LogConstants.ERROR, String.Format(message,args), Thread.CurrentThread.ManagedThreadId);
+            Log(LogConstants.ERROR_LEVEL, LogConstants.ERROR, String.Format(message,args), Thread.CurrentThread.ManagedThreadId);
         }
 
         /*-----------------------------Warn---------------------------------------------*/
         public void Warn(String message)
         {
-            Log((int)LogConstants.WARN_LEVEL, LogConstants.WARN, message, Thread.CurrentThread.ManagedThreadId);
+            Log(LogConstants.WARN_LEVEL, LogConstants.WARN, message, Thread.CurrentThread.ManagedThreadId);
         }
         public void WarnFormat(String message, params object[] args)
         {
-            Log((int)LogConstants.WARN_LEVEL, LogConstants.WARN, String.Format(message,args), Thread.CurrentThread.ManagedThreadId);
+            Log(LogConstants.WARN_LEVEL, LogConstants.WARN, String.Format(message,args), Thread.CurrentThread.ManagedThreadId);
         }
 
         /*-----------------------------Info---------------------------------------------*/
         public void Info(String message)
         {
-            Log((int)LogConstants.INFO_LEVEL, LogConstants.INFO, message, Thread.CurrentThread.ManagedThreadId);
+            Log(LogConstants.INFO_LEVEL, LogConstants.INFO, message, Thread.CurrentThread.ManagedThreadId);
         }
         public void InfoFormat(String message, params object[] args)
         {
-            Log((int)LogConstants.INFO_LEVEL, LogConstants.INFO, String.Format(message,args), Thread.CurrentThread.ManagedThreadId);
+            Log(LogConstants.INFO_LEVEL, LogConstants.INFO, String.Format(message,args), Thread.CurrentThread.ManagedThreadId);
         }
 
         /*-----------------------------Debug---------------------------------------------*/
         public void Debug(String message)
         {
-            Log((int)LogConstants.DEBUG_LEVEL, LogConstants.DEBUG, message, Thread.CurrentThread.ManagedThreadId);
+            Log(LogConstants.DEBUG_LEVEL, LogConstants.DEBUG, message, Thread.CurrentThread.ManagedThreadId);
         }
         public void DebugFormat(String message, params object[] args)
         {
-            Log((int)LogConstants.DEBUG_LEVEL, LogConstants.DEBUG, String.Format(message,args), Thread.CurrentThread.ManagedThreadId);
+            Log(LogConstants.DEBUG_LEVEL, LogConstants.DEBUG, String.Format(message,args), Thread.CurrentThread.ManagedThreadId);
         }
 
         /*-----------------------------FINE---------------------------------------------*/
         public void Fine(String message)
         {
-            Log((int)LogConstants.FINE_LEVEL, LogConstants.FINE, message, Thread.CurrentThread.ManagedThreadId);
+            Log(LogConstants.FINE_LEVEL, LogConstants.FINE, message, Thread.CurrentThread.ManagedThreadId);
         }
         public void FineFormat(String message, params object[] args)
         {
-            Log((int)LogConstants.FINE_LEVEL, LogConstants.FINE, String.Format(message,args), Thread.CurrentThread.ManagedThreadId);
+            Log(LogConstants.FINE_LEVEL, LogConstants.FINE, String.Format(message,args), Thread.CurrentThread.ManagedThreadId);
         }
 
         /// <summary>

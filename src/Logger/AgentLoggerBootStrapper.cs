@@ -18,7 +18,7 @@ namespace Logger
             int logLevel = 7;
             try
             {
-                using (RegistryKey key = (RegistryKey)Registry.LocalMachine.OpenSubKey(@"SOFTWARE\EVDEZACorp\Evsavo DeskApp\General"))
+                using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\EVDEZACorp\Evsavo DeskApp\General"))
                 {
                     return (int)key.GetValue("loglevel");
                 }

@@ -94,9 +94,7 @@ namespace Logger
                     return;
                 }
                 StringBuilder builder = new StringBuilder();
-                string formatedTime =  message.time.ToString();
-
-                builder.AppendFormat("{0} - [{1}:{2}]  - {3}\r\n", formatedTime, message.level, message.level_desc, message.message);
+                builder.AppendFormat("{0} - [{1}:{2}]  - {3}\r\n", message.time, message.level, message.level_desc, message.message);
 
                 // Size is read from disk on every message. Because each write is flushed, the
                 // length on disk stays current.

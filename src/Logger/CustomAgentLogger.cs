@@ -72,9 +72,8 @@ namespace Logger
             {
                 // The key is opened for write access, which needs rights on HKLM. A missing key or
                 // value throws NullReferenceException.
-                RegistryKey key = (RegistryKey)Registry.LocalMachine.OpenSubKey(@"SOFTWARE\EVDEZACorp\Evsavo DeskApp\General",true);
-                string installationDir = key.GetValue("InstallationDIR").ToString();
-                return installationDir;
+                RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\EVDEZACorp\Evsavo DeskApp\General",true);
+                return key.GetValue("InstallationDIR").ToString();
             }
         }
 
@@ -84,7 +83,7 @@ namespace Logger
         /// </summary>
         public static int GetLogLevel(string logLevelConfig)
         {
-            int loggerLevel = (int)LogConstants.INFO_LEVEL;
+            int loggerLevel = LogConstants.INFO_LEVEL;
             if (string.IsNullOrEmpty(logLevelConfig))
             {
                 logLevelConfig = "INFO";
@@ -93,25 +92,25 @@ namespace Logger
             switch (logLevelConfig)
             {
                 case LogConstants.CRITICAL_ERROR:
-                    loggerLevel = (int)LogConstants.CRITICAL_ERROR_LEVEL;
+                    loggerLevel = LogConstants.CRITICAL_ERROR_LEVEL;
                     break;
                 case LogConstants.ERROR:
-                    loggerLevel = (int)LogConstants.ERROR_LEVEL;
+                    loggerLevel = LogConstants.ERROR_LEVEL;
                     break;
                 case LogConstants.WARN:
-                    loggerLevel = (int)LogConstants.WARN_LEVEL;
+                    loggerLevel = LogConstants.WARN_LEVEL;
                     break;
                 case LogConstants.INFO:
-                    loggerLevel = (int)LogConstants.INFO_LEVEL;
+                    loggerLevel = LogConstants.INFO_LEVEL;
                     break;
                 case LogConstants.DEBUG:
-                    loggerLevel = (int)LogConstants.DEBUG_LEVEL;
+                    loggerLevel = LogConstants.DEBUG_LEVEL;
                     break;
                 case LogConstants.FINE:
-                    loggerLevel = (int)LogConstants.FINE_LEVEL;
+                    loggerLevel = LogConstants.FINE_LEVEL;
                     break;
                 case LogConstants.OFF:
-                    loggerLevel = (int)LogConstants.OFF_LEVEL;
+                    loggerLevel = LogConstants.OFF_LEVEL;
                     break;
             }
             return loggerLevel;

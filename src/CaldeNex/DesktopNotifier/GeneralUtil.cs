@@ -83,7 +83,7 @@ namespace DesktopNotifier
         internal string ServerUrlRegistry()
         {
             // Caches the value in serverUrl; a missing value throws.
-            serverUrl = (RkeyGeneral.GetValue("ServerUrl")).ToString();
+            serverUrl = RkeyGeneral.GetValue("ServerUrl").ToString();
             return serverUrl;
         }
 
@@ -229,14 +229,12 @@ namespace DesktopNotifier
         {
             try
             {
-                bool InternetFlag = isConnectedtoInterNet();
-                if (InternetFlag == false)
+                if (!isConnectedtoInterNet())
                 {
                     MessageBox.Show("Not able to connect to Internet. Kindly check your internet connection", "CaldeNex");
                     return false;
                 }
-                bool ServerFlag = isServerReachable();
-                if (ServerFlag == false)
+                if (!isServerReachable())
                 {
                     return false;
                 }
@@ -256,15 +254,7 @@ namespace DesktopNotifier
             try
             {
                 // Reports any usable network adapter, which does not prove an internet route.
-                bool flag = NetworkInterface.GetIsNetworkAvailable();
-                if (flag)
-                {
-                    return true;
-                }
-                else
-                {
-                    return false;
-                }
+                return NetworkInterface.GetIsNetworkAvailable();
             }
             catch (Exception e)
             {
@@ -331,7 +321,6 @@ namespace DesktopNotifier
         internal string Response_status(object status)
         {
             object response = JSON_Parsing.JSON_Object_Parsing(status.ToString());
-            object H = null;
             string message = null;
             try
             {
@@ -340,8 +329,7 @@ namespace DesktopNotifier
                 {
                     foreach (System.Collections.DictionaryEntry entry in hash)
                     {
-                        H = entry.Value;
-                        var table = H as Hashtable;
+                        var table = entry.Value as Hashtable;
                         // A first entry with no "error" table throws here; the catch returns
                         // "UnSpecified Error".
                         var E = table["error"] as Hashtable;
