@@ -192,7 +192,7 @@ namespace CaldeNex
                 // is caught below before AccessToken changes.
                 String accesstoken = tokenResponse["access_token"].ToString();
                 String expiresin = tokenResponse["expires_in"].ToString();
-                String scopes = tokenResponse["api_domain"].ToString();
+                String apiDomain = tokenResponse["api_domain"].ToString();
                 String token_type = tokenResponse["token_type"].ToString();
                 dictobj = dictobj.Concat(tokenResponse).ToDictionary(pair => pair.Key, pair => pair.Value);
 
@@ -208,7 +208,7 @@ namespace CaldeNex
 
                 RaiseLogEvent("New Access Token received.", "OAuthService");
                 RaiseLogEvent(String.Format("Expires In: {0}", expiresin), "OAuthService");
-                RaiseLogEvent(String.Format("API Domain: {0}", scopes), "OAuthService");
+                RaiseLogEvent(String.Format("API Domain: {0}", apiDomain), "OAuthService");
                 RaiseLogEvent(String.Format("Token Type: {0}", token_type), "OAuthService");
             }
             catch (Exception ex)

@@ -332,8 +332,8 @@ namespace DesktopNotifier
                         var table = entry.Value as Hashtable;
                         // A first entry with no "error" table throws here; the catch returns
                         // "UnSpecified Error".
-                        var E = table["error"] as Hashtable;
-                        foreach (System.Collections.DictionaryEntry child in E)
+                        var error = table["error"] as Hashtable;
+                        foreach (System.Collections.DictionaryEntry child in error)
                         {
                             var key = child.Key;
                             if (key.ToString() == "code")
